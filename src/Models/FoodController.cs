@@ -88,7 +88,7 @@ public class FoodController : MonoBehaviour
         viewCubeBtn.SetActive(false);
     }
 
-    public void loadFood(string type, string face, string url, string path1)
+    public void loadFood(string type, string face, string url, string path1 = null)
     {
         cube.SetActive(true);
         model.SetActive(false);
@@ -125,7 +125,7 @@ public class FoodController : MonoBehaviour
     }
 
 
-    public void loadModel(string url, string type, ItemList item)
+    public void loadModel(string url, string type, ItemList item = null)
     {
         Debug.Log(url);
         StartCoroutine(loadModel2(url,type, item));

@@ -1,0 +1,5 @@
+/// <summary>The table whose QR code was scanned.</summary>
+public class TableLocal
+{
+    public string uuid { get; set; }
+}

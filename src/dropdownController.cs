@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class dropdownController : MonoBehaviour
+{
+    public GameObject mainCanvas;
+    public GameObject nameViewPanel;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class menuControl : MonoBehaviour
+{
+    public GameObject Slider;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class result
+{
+    public string hid;
+    public string name;
+}
