@@ -17,6 +17,7 @@ public class serverResponse : MonoBehaviour
     string city;
     string hotid;
     string Host_url;
+    public string apiUrl = "http://203.0.113.10/digitalmarketing/";
     public response resp;   
     public restaurantList resList;
     public categoryList hotres;
@@ -161,7 +162,7 @@ public class serverResponse : MonoBehaviour
         Debug.Log("sync started");
         //show loading screen from here
         MNP.ShowPreloader("Loading", "Wait....");
-        usersRoute = "http://203.0.113.10/digitalmarketing//api/v1/locations";
+        usersRoute = apiUrl + "/api/v1/locations";
         Debug.Log(usersRoute);
         RestClient.Get<response>(usersRoute).Then(response =>
         {
@@ -204,7 +205,7 @@ public class serverResponse : MonoBehaviour
         //on successufull  get --> display the list of hotels.
         Debug.Log("getting hotel list");
         float info = PlayerPrefs.GetFloat("version");
-        usersRoute = "http://203.0.113.10/digitalmarketing//api/v1/restuarantList?location_id=" + id;
+        usersRoute = apiUrl + "/api/v1/restuarantList?location_id=" + id;
         RestClient.Get<restaurantList>(usersRoute).Then(response =>
         {
             Debug.Log(response.ToString());
@@ -516,7 +517,7 @@ public class serverResponse : MonoBehaviour
 
         RestClient.DefaultRequestHeaders["Authorization"] = PlayerPrefs.GetString("token");
         Debug.Log("getting Location");
-        usersRoute = "http://203.0.113.10/digitalmarketing//api/v1/restuarantByAddress?lat=" + lati + "&lng=" + longi;
+        usersRoute = apiUrl + "/api/v1/restuarantByAddress?lat=" + lati + "&lng=" + longi;
         RestClient.Get<LocationResponse>(usersRoute).Then(response =>
         {
             Debug.Log(response.ToString());
@@ -628,7 +629,7 @@ public class serverResponse : MonoBehaviour
         id = dataService.getTable().uuid;
         Debug.Log("TABLE ID : " + id);
         float info = PlayerPrefs.GetFloat("version");
-        usersRoute = "http://203.0.113.10/digitalmarketing/api/v1/restuarantInfoByTable/" + id;
+        usersRoute = apiUrl + "api/v1/restuarantInfoByTable/" + id;
         RestClient.Get<categoryList>(usersRoute).Then(response =>
         {
             hotres = response;

@@ -410,7 +410,7 @@ public class FoodController : MonoBehaviour
             if (res.hotres.result.categories[itemList[i].category_id].products[itemList[i].item_id].modals.Count > 0)
             {
                 var url =res.hotres.result.categories[itemList[i].category_id].products[itemList[i].item_id].modals[0].uuid;
-                url = "http://203.0.113.10/digitalmarketing/api/v1/download/modal/" + url;
+                url = res.apiUrl + "api/v1/download/modal/" + url;
                 loadModel(url, "download", itemList[i]);
             }
         }
