@@ -50,5 +50,8 @@ public static class App
     /// <summary>Runs the example's commands, one a line; gives what they print.</summary>
     public static string Run(params string[] commands) => string.Concat(commands.Select(Program.Run));
 
+    /// <summary>A file of the server's data.</summary>
+    public static string Data(string uuid) => Path.Combine(AppContext.BaseDirectory, "data", "files", uuid);
+
     public static string Text(string path) => Program.Find(path).GetComponent<UnityEngine.UI.Text>().text;
 }

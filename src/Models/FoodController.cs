@@ -210,7 +210,7 @@ public class FoodController : MonoBehaviour
         }
         else
         {
-            UnityWebRequest www = UnityWebRequest.Get(url);
+            UnityWebRequest www = UnityWebRequestTexture.GetTexture(url);
             www.SetRequestHeader("Authorization", PlayerPrefs.GetString("token"));
             Debug.Log(www);
             DownloadHandler handler = www.downloadHandler;
@@ -223,7 +223,9 @@ public class FoodController : MonoBehaviour
             else
             {
                 Texture2D tex = DownloadHandlerTexture.GetContent(www);
-                face.GetComponent<RawImage>().texture = tex;
+                Directory.CreateDirectory(Application.persistentDataPath + "/ImageData/Sliders/");
+                File.WriteAllBytes(Application.persistentDataPath + "/ImageData/Sliders/" + uuid, ImageConversion.EncodeToPNG(tex));
+                lg.galleryImages.Add(tex);
             }
         }
     }
