@@ -510,8 +510,6 @@ public class serverResponse : MonoBehaviour
     public void LocationRes(string lati, string longi)
     {
         //pass lat long data Location(input)
-        lati = "13.004597";
-        longi = 80.244088 + string.Empty;
         float info = PlayerPrefs.GetFloat("version");
 
 
