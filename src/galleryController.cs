@@ -32,14 +32,13 @@ public class galleryController : MonoBehaviour
                 
             RawImage img = rawImage.GetComponent<RawImage>();
             img.texture = images[clickCount];
-            previousbtn.SetActive(true);
+            previousbtn.SetActive(clickCount > 0);
             clickCount++;
 
 
 
             if(clickCount==images.Count)
             {
-                clickCount--;
                 nextbtn.SetActive(false);
                    
             }
@@ -53,17 +52,16 @@ public class galleryController : MonoBehaviour
         
         Reset();
 
-        if (clickCount-1 < images.Count)
+        if (clickCount > 1)
         {
                
             RawImage img = rawImage.GetComponent<RawImage>();
-            img.texture = images[clickCount-1];
+            img.texture = images[clickCount-2];
             nextbtn.SetActive(true);
             clickCount--;
-            if (clickCount == 0)
+            if (clickCount == 1)
             {
                 Debug.Log(clickCount);
-                clickCount++;
                 previousbtn.SetActive(false);
             }
 

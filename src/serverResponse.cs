@@ -17,7 +17,7 @@ public class serverResponse : MonoBehaviour
     string city;
     string hotid;
     string Host_url;
-    public string apiUrl = "http://203.0.113.10/digitalmarketing/";
+    public string apiUrl = "https://203.0.113.10/digitalmarketing/";
     public response resp;   
     public restaurantList resList;
     public categoryList hotres;
@@ -169,8 +169,12 @@ public class serverResponse : MonoBehaviour
             Debug.Log(response.ToString());
             resp = response;
             Debug.Log(resp.result.Count);
+            MNP.HidePreloader();
             showcityDD();
             Debug.Log("calling cities to  populate");
+        }).Catch(err => {
+            MNP.HidePreloader();
+            Debug.Log(err.Message);
         });
     }
     public void showcityDD()
@@ -302,6 +306,7 @@ public class serverResponse : MonoBehaviour
     {
 
         Checkbutton2.Clear();
+        accordian1.Clear();
         string restname = hotres.result.name.Replace(" ", "");
         selfie.restaurantName.GetComponent<Text>().text = "@" + restname;
         Debug.Log("..<<<calling category >>>..");
@@ -598,9 +603,12 @@ public class serverResponse : MonoBehaviour
         }
         for (int i = 0; i < resList.result.Count; i++)
         {
-            string resname = resList.result[0].name;
+            string resname = resList.result[i].name;
             Debug.Log(resname);
-            ChangePlaceholderText1(resname);
+            if (resname == hotid)
+            {
+                ChangePlaceholderText1(resname);
+            }
         }
     }
 
@@ -650,6 +658,8 @@ public class serverResponse : MonoBehaviour
         ).Catch(err => {
             //error
             Debug.Log(err.Message);
+            menu.mainCanvas.SetActive(true);
+            qrPanel.SetActive(true);
         }
 
 
@@ -718,6 +728,7 @@ public class serverResponse : MonoBehaviour
         if (stext1 == 0)
         {
             addtocartBtn.SetActive(true);
+            incrDecr.SetActive(false);
         }
         else
         {
@@ -756,9 +767,10 @@ public class serverResponse : MonoBehaviour
         Debug.Log("decrement on place order");
         int stext = int.Parse(Ptext.text);
         int stext1 = stext - 1;
-        if (stext1 == 0)
+        if (stext1 <= 0)
         {
             addtocartBtn.SetActive(true);
+            Ptext.text = "0";
         }
         else
         {
@@ -854,12 +866,12 @@ public class serverResponse : MonoBehaviour
             itemPrice.text = product.price;
 
             Debug.Log(product.name);
+            onCategory(product.h_id, product.name, product.price);
         }
         else
         {
             Debug.Log("Nullll");
         }
-        onCategory(product.h_id, product.name, product.price);
 
     }
 
@@ -908,12 +920,12 @@ public class serverResponse : MonoBehaviour
             itemPrice.text = product.price;
             selfie.SetSelfieUI(product, imageUUID);
             Debug.Log(product.name);
+            onCategory(product.h_id, product.name, product.price);
         }
         else
         {
             Debug.Log("Nullll");
         }
-        onCategory(product.h_id, product.name, product.price);
 
     }
 
@@ -1072,7 +1084,6 @@ public class serverResponse : MonoBehaviour
 
     public void cancel(string PId, Text tet1, string restaId, string resOrderId, string reTableId)
     {
-        tet1.text = "Cancelled";
         RestClient.DefaultRequestHeaders["Content-Type"] = "application/json";
         Debug.Log(restaId + "-" + reTableId + "-" + resOrderId + "--" + PId);
         float info = PlayerPrefs.GetFloat("version");
@@ -1090,6 +1101,7 @@ public class serverResponse : MonoBehaviour
             cancelres = cancelresponse;
             if (cancelres.status == "true")
             {
+                tet1.text = "Cancelled";
                 string tableId = _temp.result.table.hid;
                 RestClient.Get<Models.orderResponse>(Host_url + "api/v1/order/" + tableId).Then(response1 =>
                 {
@@ -1161,6 +1173,8 @@ public class serverResponse : MonoBehaviour
             string path = Application.persistentDataPath + "/ImageData/" + fp5;
             save2(texture, path, url1);
         }
+        www5.Dispose();
+        www.Dispose();
 
     }
 

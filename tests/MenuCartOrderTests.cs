@@ -28,6 +28,11 @@ public class MenuCartOrderTests
             shown.Add(Convert.ToBase64String(ImageConversion.EncodeToPNG((Texture2D)Face1)));
         }
         Assert.Equal(new[] { "img-p1-0", "img-p1-1" }.Select(u => Convert.ToBase64String(File.ReadAllBytes(App.Data(u)))).OrderBy(s => s, StringComparer.Ordinal), shown);
+
+        Db.DropProducts();
+        App.Run("call Manager nextFood", "call Manager prevFood");
+        Assert.Equal("Paneer Tikka", App.Text("ItemName"));
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]

@@ -47,5 +47,9 @@ public class ModelTests
         App.Run("click Accordion/0/1", "call Manager view3D", "call Manager showCube");
         Assert.True(Find("Cube").activeSelf && Find("View3D").activeSelf);
         Assert.False(Find("Model").activeSelf || Find("ViewCube").activeSelf);
+
+        App.Run("call Manager viewModel");
+        Assert.True(Find("Model").activeSelf);
+        Assert.Empty(Engine.Errors);
     }
 }

@@ -62,6 +62,10 @@ public class PickerSearchGuideTests
     public void TheIntroGalleryStepsThroughItsPicturesAndSkipsToTheQrGuide()
     {
         App.Start();
+        Assert.False(Active("Gallery/Previous"));
+        App.Run("call Gallery next", "call Gallery previous");
+        Assert.Equal("Intro1", Find("Gallery/Picture").GetComponent<RawImage>().texture.name);
+        Assert.False(Active("Gallery/Previous"));
         App.Run("call Gallery next");
         Assert.Equal("Intro2", Find("Gallery/Picture").GetComponent<RawImage>().texture.name);
         App.Run("call Gallery next");

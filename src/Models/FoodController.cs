@@ -227,6 +227,7 @@ public class FoodController : MonoBehaviour
                 File.WriteAllBytes(Application.persistentDataPath + "/ImageData/Sliders/" + uuid, ImageConversion.EncodeToPNG(tex));
                 lg.galleryImages.Add(tex);
             }
+            www.Dispose();
         }
     }
 
@@ -292,7 +293,7 @@ public class FoodController : MonoBehaviour
             if (!string.IsNullOrEmpty(www.error))
             {
                 Debug.Log(www.error);
-                yield return null;
+                yield break;
             }
 
 
@@ -357,7 +358,11 @@ public class FoodController : MonoBehaviour
                 // Get downloaded asset bundle
                 AssetBundle b = DownloadHandlerAssetBundle.GetContent(uwr);
                 
-                if (type != "download")
+                if (b == null)
+                {
+                    Debug.Log("no asset bundle at " + url);
+                }
+                else if (type != "download")
                 {
                     Debug.Log(b.name);
                     GameObject load = (GameObject) b.LoadAsset(b.name);
@@ -443,7 +448,7 @@ public class FoodController : MonoBehaviour
             percentage = percentage + item.download_percentage;
         }
 
-        percentage = percentage / initCount;
+        percentage = percentage / Math.Max(initCount, 1);
         percent.text = string.Empty + percentage;
     }
 

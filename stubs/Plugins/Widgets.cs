@@ -18,4 +18,5 @@ public class UIAccordionElement : Toggle { }
 public static class MNP
 {
     public static void ShowPreloader(string title, string message) => Debug.Log("Preloader: " + title + " " + message);
+    public static void HidePreloader() => Debug.Log("Preloader hidden");
 }
