@@ -98,7 +98,7 @@ public class ProgressBarCustom : MonoBehaviour
 
             // fillAmount expects 0 to 1, so 45 percent becomes 0.45.
             loadingBar.GetComponent<Image>().fillAmount = currentPercent / 100;
-            textPercent.GetComponent<Text>().text = ((int)(currentPercent)).ToString("F0") + "%";
+            textPercent.GetComponent<Text>().text = ((int)currentPercent).ToString("F0") + "%";
 
     }
 }

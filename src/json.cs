@@ -48,9 +48,8 @@ public class json : MonoBehaviour
         for (int i = 0; i < city.Count; i++)
         {
             string ID = city[i].id;
-            GameObject button = Instantiate(buttonPrefab) as GameObject;
-            GameObject parent = items1;
-            button.transform.parent = parent.transform;
+            GameObject button = Instantiate(buttonPrefab);
+            button.transform.parent = items1.transform;
             Transform button1 = button.transform.GetChild(1);
             Debug.Log(button1);
             button1.GetComponent<Text>().text = city[i].name;
@@ -87,9 +86,8 @@ public class json : MonoBehaviour
                 Debug.Log(".<<<<matched>>>>.");
                 hotelDD.SetActive(true);
                 Debug.Log(restaurant[i].city_id);
-                GameObject button = Instantiate(buttonPrefab1) as GameObject;
-                GameObject parent = items2;
-                button.transform.parent = parent.transform;
+                GameObject button = Instantiate(buttonPrefab1);
+                button.transform.parent = items2.transform;
                 Transform button1 = button.transform.GetChild(1);
                 Debug.Log(button1);
                 button1.GetComponent<Text>().text = restaurant[i].name;
@@ -106,9 +104,8 @@ public class json : MonoBehaviour
             {
                 
                 Debug.Log("invalid");
-                GameObject button = Instantiate(buttonPrefab1) as GameObject;
-                GameObject parent = items2;
-                button.transform.parent = parent.transform;
+                GameObject button = Instantiate(buttonPrefab1);
+                button.transform.parent = items2.transform;
                 Transform button1 = button.transform.GetChild(1);
                 Debug.Log(button1);
                 button1.GetComponent<Text>().text = restaurant[i].name;

@@ -208,7 +208,6 @@ public class serverResponse : MonoBehaviour
     {
         //on successufull  get --> display the list of hotels.
         Debug.Log("getting hotel list");
-        float info = PlayerPrefs.GetFloat("version");
         usersRoute = apiUrl + "/api/v1/restuarantList?location_id=" + id;
         RestClient.Get<restaurantList>(usersRoute).Then(response =>
         {
@@ -260,7 +259,6 @@ public class serverResponse : MonoBehaviour
     public void getCategoryList(string hostUrl, string id)
     {
         Debug.Log("<<<<<getting category after info table>>>>>>>" + hostUrl);
-        float info = PlayerPrefs.GetFloat("version");
         Debug.Log(currentResId + "-");
         usersRoute = hostUrl + "api/v1/restuarantInfo/" + id;
         Debug.Log("<<<<user route>>>>" + usersRoute);
@@ -515,7 +513,6 @@ public class serverResponse : MonoBehaviour
     public void LocationRes(string lati, string longi)
     {
         //pass lat long data Location(input)
-        float info = PlayerPrefs.GetFloat("version");
 
 
         RestClient.DefaultRequestHeaders["Authorization"] = PlayerPrefs.GetString("token");
@@ -634,7 +631,6 @@ public class serverResponse : MonoBehaviour
         LocalDataService dataService = new LocalDataService("goar2.db");
         id = dataService.getTable().uuid;
         Debug.Log("TABLE ID : " + id);
-        float info = PlayerPrefs.GetFloat("version");
         usersRoute = apiUrl + "api/v1/restuarantInfoByTable/" + id;
         RestClient.Get<categoryList>(usersRoute).Then(response =>
         {
@@ -739,8 +735,6 @@ public class serverResponse : MonoBehaviour
         myorder.f_id = productId;
         myorder.name = productName;
         myorder.price = int.Parse(productPrice);
-        myorder.name = productName;
-        myorder.price = int.Parse(productPrice);
         order.CreateOrder1(myorder);
     }
 
@@ -778,7 +772,6 @@ public class serverResponse : MonoBehaviour
         }
         LocalDataService order = new LocalDataService("goar2.db");
         Models.myOrder myorder = new Models.myOrder();
-        myorder.f_id = productId;
         Debug.Log(Ptext.text);
         myorder.f_id = productID1;
         myorder.name = Pname;
@@ -857,7 +850,7 @@ public class serverResponse : MonoBehaviour
 
         //updating food properties in the panel below
         LocalDataService dataService = new LocalDataService("goar2.db");
-        var product = dataService.getProduct(itemList.h_id+string.Empty);
+        var product = dataService.getProduct(itemList.h_id);
         if (product != null)
         {
             Debug.Log("Done" + product.name);
@@ -912,7 +905,7 @@ public class serverResponse : MonoBehaviour
 
 
         //updating food properties in the panel below
-        var product = dataService.getProduct(itemList.h_id+string.Empty);
+        var product = dataService.getProduct(itemList.h_id);
         if (product != null)
         {
             itemName.text = product.name;
@@ -942,8 +935,6 @@ public class serverResponse : MonoBehaviour
     {
         Debug.Log("<<<<getting my cart details>>>>");
         LocalDataService orders = new LocalDataService("goar2.db");
-        QrScanner qrScanner = qrController.GetComponent<QrScanner>();
-        string tableId = "db24c0ba-f31a-4f80-a5ff-c90ce02d62fd";
         var myorders = orders.Getorders();
         Debug.Log("<<<<got my details>>>>");
         content.transform.Clear();
@@ -962,7 +953,6 @@ public class serverResponse : MonoBehaviour
             itemprice.GetComponent<Text>().text = item.price.ToString();
             Transform itemquantity = list.transform.GetChild(2).GetChild(2);
             itemquantity.GetComponent<Text>().text = item.quantity.ToString();
-            var tmpquantity = item.quantity.ToString();
             var ids = item.f_id;
             var name = item.name;
             var pri = item.price.ToString();
@@ -1007,7 +997,6 @@ public class serverResponse : MonoBehaviour
 
 
         RestClient.DefaultRequestHeaders["Content-Type"] = "application/json";
-        float info = PlayerPrefs.GetFloat("version");
         string orderRoute = Host_url + "api/v1/order";
         Models.orderPost myOrder = new Models.orderPost();
         myOrder.h_restaurant_id = _temp.result.table.h_restaurant_id;
@@ -1025,9 +1014,7 @@ public class serverResponse : MonoBehaviour
                 Models.myOrder orders = order.Delete();
                 Debug.Log("getting confirm status");
 
-                string tableId = "1f2e4960-c781-4f5b-9203-a8ca7c66816b";
-                LocalDataService dataService = new LocalDataService("goar2.db");
-                tableId = dataService.getTable().uuid;
+                string tableId = order.getTable().uuid;
                 RestClient.Get<Models.orderResponse>(Host_url + "api/v1/order/" + tableId).Then(response1 =>
                 {
                     Debug.Log(response1.ToString());
@@ -1086,7 +1073,6 @@ public class serverResponse : MonoBehaviour
     {
         RestClient.DefaultRequestHeaders["Content-Type"] = "application/json";
         Debug.Log(restaId + "-" + reTableId + "-" + resOrderId + "--" + PId);
-        float info = PlayerPrefs.GetFloat("version");
         string cancelRoute = Host_url + "api/v1/order/cancel";
         Models.cancelPost cancel = new Models.cancelPost();
         cancel.h_restaurant_id = restaId;
@@ -1158,8 +1144,6 @@ public class serverResponse : MonoBehaviour
             fc.cacheTex.Add(t);
             yield break;
         }
-        UnityWebRequest www5 = UnityWebRequest.Get(url1);
-        www5.SetRequestHeader("Authorization", PlayerPrefs.GetString("token"));
         UnityWebRequest www = UnityWebRequestTexture.GetTexture(url1);
         www.SetRequestHeader("Authorization", PlayerPrefs.GetString("token"));
         yield return www.SendWebRequest();
@@ -1170,10 +1154,8 @@ public class serverResponse : MonoBehaviour
         else
         {
             Texture2D texture = ((DownloadHandlerTexture)www.downloadHandler).texture;
-            string path = Application.persistentDataPath + "/ImageData/" + fp5;
-            save2(texture, path, url1);
+            save2(texture, _path, url1);
         }
-        www5.Dispose();
         www.Dispose();
 
     }

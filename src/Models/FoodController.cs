@@ -146,7 +146,7 @@ public class FoodController : MonoBehaviour
         if (www.error == null)
         {
             GameObject prefab = (GameObject) bundle.LoadAsset("chickensausage");
-            prefab = Instantiate(prefab) as GameObject;
+            prefab = Instantiate(prefab);
             prefab.transform.parent = model.transform;
         }
         else
@@ -213,7 +213,6 @@ public class FoodController : MonoBehaviour
             UnityWebRequest www = UnityWebRequestTexture.GetTexture(url);
             www.SetRequestHeader("Authorization", PlayerPrefs.GetString("token"));
             Debug.Log(www);
-            DownloadHandler handler = www.downloadHandler;
             yield return www.Send();
 
             if (www.error != null)
@@ -275,7 +274,7 @@ public class FoodController : MonoBehaviour
     {
         cube.SetActive(false);
         model.SetActive(true);
-        StartCoroutine(LoadModel((string.Empty)));
+        StartCoroutine(LoadModel(string.Empty));
     }
 
     IEnumerator LoadModel(string url)
@@ -289,7 +288,6 @@ public class FoodController : MonoBehaviour
         {
             yield return www;
             Debug.Log(www);
-            AssetBundle bundle = www.assetBundle;
             if (!string.IsNullOrEmpty(www.error))
             {
                 Debug.Log(www.error);
@@ -307,8 +305,6 @@ public class FoodController : MonoBehaviour
     IEnumerator loadModel2(string url, string type, ItemList item)
     {
         Debug.Log("Downloading Model..............");
-
-        uint crc = (uint) UnityEngine.Random.Range(1, 999999999);
 
         using (UnityWebRequest uwr = UnityWebRequestAssetBundle.GetAssetBundle(url, 98999, 0))
            
@@ -368,7 +364,7 @@ public class FoodController : MonoBehaviour
                     GameObject load = (GameObject) b.LoadAsset(b.name);
 
                     model.transform.Clear();
-                    load = Instantiate(load) as GameObject;
+                    load = Instantiate(load);
 
                     load.transform.parent = model.transform;
                     load.transform.localScale=new Vector3(.1f,.1f,.1f);
