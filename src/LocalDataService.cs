@@ -80,7 +80,7 @@ public class LocalDataService
     }
 
     /// <summary>One less of the product; the row is removed at 0.</summary>
-    public void CreateOrder1(myOrder order)
+    public void ReduceOrder(myOrder order)
     {
         myOrder row = getOrder(order.f_id);
         if (row == null)

@@ -50,11 +50,11 @@ public class json : MonoBehaviour
             string ID = city[i].id;
             GameObject button = Instantiate(buttonPrefab);
             button.transform.parent = items1.transform;
-            Transform button1 = button.transform.GetChild(1);
-            Debug.Log(button1);
-            button1.GetComponent<Text>().text = city[i].name;
+            Transform buttonName = button.transform.GetChild(1);
+            Debug.Log(buttonName);
+            buttonName.GetComponent<Text>().text = city[i].name;
 
-            button1.GetComponent<Text>().fontSize = 45;
+            buttonName.GetComponent<Text>().fontSize = 45;
             Button b = button.GetComponent<Button>();
            CustomDropdown cus = cityDD.GetComponent<CustomDropdown>();
             b.onClick.AddListener(() => showHotels(ID));
@@ -88,9 +88,9 @@ public class json : MonoBehaviour
                 Debug.Log(restaurant[i].city_id);
                 GameObject button = Instantiate(buttonPrefab1);
                 button.transform.parent = items2.transform;
-                Transform button1 = button.transform.GetChild(1);
-                Debug.Log(button1);
-                button1.GetComponent<Text>().text = restaurant[i].name;
+                Transform buttonName = button.transform.GetChild(1);
+                Debug.Log(buttonName);
+                buttonName.GetComponent<Text>().text = restaurant[i].name;
              
                 Checkbutton1.Add(button);
                 CustomDropdown cus = hotelDD.GetComponent<CustomDropdown>();
@@ -106,9 +106,9 @@ public class json : MonoBehaviour
                 Debug.Log("invalid");
                 GameObject button = Instantiate(buttonPrefab1);
                 button.transform.parent = items2.transform;
-                Transform button1 = button.transform.GetChild(1);
-                Debug.Log(button1);
-                button1.GetComponent<Text>().text = restaurant[i].name;
+                Transform buttonName = button.transform.GetChild(1);
+                Debug.Log(buttonName);
+                buttonName.GetComponent<Text>().text = restaurant[i].name;
 
                 Checkbutton1.Add(button);
 

@@ -14,8 +14,8 @@ using UnityEngine.Networking;
 public class serverResponse : MonoBehaviour
 {
     string usersRoute;
-    string city;
-    string hotid;
+    string cityId;
+    string hotelName;
     string Host_url;
     public string apiUrl = "https://203.0.113.10/digitalmarketing/";
     public response resp;   
@@ -341,19 +341,18 @@ public class serverResponse : MonoBehaviour
             proditem.name = "Category_" + hotres.result.categories[i].hid;
             proditem.transform.GetChild(0).name = hotres.result.categories[i].name;
             accordian1.Add(proditem);
-            categories cat1 = hotres.result.categories[i];
-            Button buttonAns = proditem.GetComponent<Button>();
+            categories category = hotres.result.categories[i];
             Checkbutton3.Add(proditem);
-            for (int j = 0; j < cat1.products.Count; j++)
+            for (int j = 0; j < category.products.Count; j++)
             {
-                if (cat1.products[j].is_active == "0")
+                if (category.products[j].is_active == "0")
                 {
                     continue;
                 }
-                string prodid = cat1.products[j].hid;
+                string prodid = category.products[j].hid;
                 Debug.Log(prodid);
-                string prodName = cat1.products[j].name;
-                string prodprice = cat1.products[j].price;
+                string prodName = category.products[j].name;
+                string prodprice = category.products[j].price;
                 GameObject menuItem = Instantiate(text);
                 menuItem.transform.parent = proditem.transform;
                 menuItem.transform.localScale = new Vector3(1, 1, 1);
@@ -366,9 +365,9 @@ public class serverResponse : MonoBehaviour
 
 
                 Transform menuName = menuItem.transform.GetChild(0);
-                menuName.GetComponent<Text>().text = cat1.products[j].name;
+                menuName.GetComponent<Text>().text = category.products[j].name;
                 Transform veg_sign = menuItem.transform.GetChild(1);
-                if (cat1.products[j].food_type == "1")
+                if (category.products[j].food_type == "1")
                 {
                     veg_sign.GetComponent<RawImage>().texture = veg;
                 }
@@ -376,18 +375,18 @@ public class serverResponse : MonoBehaviour
                 {
                     veg_sign.GetComponent<RawImage>().texture = non_veg;
                 }
-                menuItem.name = i + "_" + j + "_menu_" + cat1.products[j].hid;
-                menuItem.transform.GetChild(0).name = cat1.products[j].name;
+                menuItem.name = i + "_" + j + "_menu_" + category.products[j].hid;
+                menuItem.transform.GetChild(0).name = category.products[j].name;
                 Checkbutton2.Add(menuItem);
 
                 Models.ItemList itemList = new ItemList();
-                itemList.h_id = cat1.products[j].hid;
+                itemList.h_id = category.products[j].hid;
                 itemList.category_id = i;
                 itemList.item_id = j;
                 fc.SaveItemList(itemList);
                 Button buttonAns1 = menuItem.GetComponent<Button>();
                 buttonAns1.onClick.AddListener(() => onCategory(prodid, prodName, prodprice));
-                cat1.products[j].modals = FindPlatForm(cat1.products[j].modals);
+                category.products[j].modals = FindPlatForm(category.products[j].modals);
 
             }
         }
@@ -448,11 +447,11 @@ public class serverResponse : MonoBehaviour
             return;
         }
             productId = hotres.result.categories[i].products[j].hid;
-        categories cat3 = hotres.result.categories[i];
-        Debug.Log(cat3.products.Count);
+        categories category = hotres.result.categories[i];
+        Debug.Log(category.products.Count);
         for (int k = 0; k < hotres.result.categories[i].products[j].images.Count; k++)
         {
-            ProductImages pimages = cat3.products[j].images[k];
+            ProductImages pimages = category.products[j].images[k];
             string path = Application.persistentDataPath + "/ImageData/" + pimages.uuid;
             if (!IsInsideFolder(Application.persistentDataPath + "/ImageData/", path))
             {
@@ -525,13 +524,13 @@ public class serverResponse : MonoBehaviour
             Debug.Log(location.result.Count);
             for (int i = 0; i < location.result.Count; i++)
             {
-                string name = location.result[i].h_location_id;
-                string id = location.result[i].name;
-                Debug.Log("location hotel name" + id);
-                getrestaurantlList(name);
-                city = name;
-                hotid = id;
-                Debug.Log(hotid);
+                string locationId = location.result[i].h_location_id;
+                string restaurantName = location.result[i].name;
+                Debug.Log("location hotel name" + restaurantName);
+                getrestaurantlList(locationId);
+                cityId = locationId;
+                hotelName = restaurantName;
+                Debug.Log(hotelName);
                 Debug.Log("getting restaurant list");
                 Debug.Log("auto populate city name");
             }
@@ -543,12 +542,12 @@ public class serverResponse : MonoBehaviour
     {
         LocalDataService dataService = new LocalDataService("goar2.db");
         //1-add rest id name lat long into restaurant local tables 
-        var res1 = new RestaurantInfoLocal();
-        res1.name = res.name;
-        res1.hid = res.hid;
-        res1.h_location_id = res.h_location_id;
+        var restaurant = new RestaurantInfoLocal();
+        restaurant.name = res.name;
+        restaurant.hid = res.hid;
+        restaurant.h_location_id = res.h_location_id;
 
-        dataService.CreateRestaurant(res1);
+        dataService.CreateRestaurant(restaurant);
         dataService.DropProducts();
 
         //step 2- create categories and save it to db getAll(active=1)
@@ -586,10 +585,10 @@ public class serverResponse : MonoBehaviour
     public void changeText()
     { //when location name is detected , by default the city name should be populated.
         Debug.Log("auto populating funt called");
-        Debug.Log(hotid);
+        Debug.Log(hotelName);
         for (int i = 0; i < resp.result.Count; i++)
         {
-            if (city == resp.result[i].hid)
+            if (cityId == resp.result[i].hid)
             {
                 Debug.Log("comparing cities");
                 string Cname = resp.result[i].name;
@@ -602,7 +601,7 @@ public class serverResponse : MonoBehaviour
         {
             string resname = resList.result[i].name;
             Debug.Log(resname);
-            if (resname == hotid)
+            if (resname == hotelName)
             {
                 ChangePlaceholderText1(resname);
             }
@@ -671,14 +670,14 @@ public class serverResponse : MonoBehaviour
     public void onCategory(string prodId, string prodname, string price)
     {
         Debug.Log(productId);
-        LocalDataService order = new LocalDataService("goar2.db");
+        LocalDataService dataService = new LocalDataService("goar2.db");
         productId = prodId;
         productName = prodname;
         productPrice = price;
         Debug.Log(productId);
 
-        var odr = order.getOrder(productId);
-        if (odr == null)
+        var order = dataService.getOrder(productId);
+        if (order == null)
         {
             //not in db
             Debug.Log("not in db");
@@ -689,94 +688,94 @@ public class serverResponse : MonoBehaviour
             
 
         }
-        else if (odr != null)
+        else if (order != null)
         {
-            Debug.Log(odr);           
-            if (odr.f_id == productId)           
+            Debug.Log(order);           
+            if (order.f_id == productId)           
             {
-                Debug.Log(odr.f_id);
+                Debug.Log(order.f_id);
                 addtocartPanel.SetActive(true);
                 Debug.Log("already added");
                 incrDecr.SetActive(true);
                 addtocartBtn.SetActive(false);
-                text1.text = odr.quantity.ToString();
+                text1.text = order.quantity.ToString();
             }
 
         }
     }
     public void increment()
     {
-        int stext = int.Parse(text1.text);
-        int stext1 = stext + 1;
-        text1.text = stext1.ToString();
-        LocalDataService order = new LocalDataService("goar2.db");
+        int quantity = int.Parse(text1.text);
+        int newQuantity = quantity + 1;
+        text1.text = newQuantity.ToString();
+        LocalDataService dataService = new LocalDataService("goar2.db");
         Models.myOrder myorder = new Models.myOrder();
         myorder.f_id = productId;
         myorder.name = productName;
         myorder.price = int.Parse(productPrice);
-        order.CreateOrder(myorder);
+        dataService.CreateOrder(myorder);
     }
 
     public void decrement()
     {
-        int stext = int.Parse(text1.text);
-        int stext1 = stext - 1;
-        if (stext1 == 0)
+        int quantity = int.Parse(text1.text);
+        int newQuantity = quantity - 1;
+        if (newQuantity == 0)
         {
             addtocartBtn.SetActive(true);
             incrDecr.SetActive(false);
         }
         else
         {
-            text1.text = stext1.ToString();
+            text1.text = newQuantity.ToString();
         }
-        LocalDataService order = new LocalDataService("goar2.db");
+        LocalDataService dataService = new LocalDataService("goar2.db");
         Models.myOrder myorder = new Models.myOrder();
         myorder.f_id = productId;
         myorder.name = productName;
         myorder.price = int.Parse(productPrice);
-        order.CreateOrder1(myorder);
+        dataService.ReduceOrder(myorder);
     }
 
-    public void increment1(Text Ptext, string productID1, string Pname, string Pprice)
+    public void incrementOrderItem(Text quantityText, string foodId, string Pname, string Pprice)
     {
         Debug.Log("increment on place order");
-        Debug.Log(Ptext.text);
-        int stext = int.Parse(Ptext.text);
-        Debug.Log(stext);
-        int stext1 = stext + 1;
-        Debug.Log(stext1);
-        Ptext.text = stext1.ToString();
-        Debug.Log(Ptext.text);
-        LocalDataService order = new LocalDataService("goar2.db");
+        Debug.Log(quantityText.text);
+        int quantity = int.Parse(quantityText.text);
+        Debug.Log(quantity);
+        int newQuantity = quantity + 1;
+        Debug.Log(newQuantity);
+        quantityText.text = newQuantity.ToString();
+        Debug.Log(quantityText.text);
+        LocalDataService dataService = new LocalDataService("goar2.db");
         Models.myOrder myorder = new Models.myOrder();
-        myorder.f_id = productID1;
+        myorder.f_id = foodId;
         myorder.name = Pname;
         myorder.price = int.Parse(Pprice);
-        order.CreateOrder(myorder);
+        dataService.CreateOrder(myorder);
     }
 
-    public void decrement1(Text Ptext, string productID1, string Pname, string Pprice)
+    public void decrementOrderItem(Text quantityText, string foodId, string Pname, string Pprice)
     {
         Debug.Log("decrement on place order");
-        int stext = int.Parse(Ptext.text);
-        int stext1 = stext - 1;
-        if (stext1 <= 0)
+        int quantity = int.Parse(quantityText.text);
+        int newQuantity = quantity - 1;
+        if (newQuantity <= 0)
         {
             addtocartBtn.SetActive(true);
-            Ptext.text = "0";
+            quantityText.text = "0";
         }
         else
         {
-            Ptext.text = stext1.ToString();
+            quantityText.text = newQuantity.ToString();
         }
-        LocalDataService order = new LocalDataService("goar2.db");
+        LocalDataService dataService = new LocalDataService("goar2.db");
         Models.myOrder myorder = new Models.myOrder();
-        Debug.Log(Ptext.text);
-        myorder.f_id = productID1;
+        Debug.Log(quantityText.text);
+        myorder.f_id = foodId;
         myorder.name = Pname;
         myorder.price = int.Parse(Pprice);
-        order.CreateOrder1(myorder);
+        dataService.ReduceOrder(myorder);
     }
 
     public void storeMyOrder(string id)
@@ -785,14 +784,14 @@ public class serverResponse : MonoBehaviour
         Debug.Log("storing id to the db");
         addtocartBtn.SetActive(false);
         incrDecr.SetActive(true);
-        LocalDataService order = new LocalDataService("goar2.db");
+        LocalDataService dataService = new LocalDataService("goar2.db");
         Models.myOrder myorder = new Models.myOrder();
         myorder.f_id = productId;
         Debug.Log(myorder.f_id);
         myorder.name = productName;
         Debug.Log(myorder.name);
         myorder.price = int.Parse(productPrice);
-        order.CreateOrder(myorder);
+        dataService.CreateOrder(myorder);
     }
 
     public void ManageItemSlider()
@@ -924,18 +923,18 @@ public class serverResponse : MonoBehaviour
 
     public void storerest_tab_Id(string resId, string resTableId)// using rest_id Model and methods.
     {
-        LocalDataService store = new LocalDataService("goar2.db");
+        LocalDataService dataService = new LocalDataService("goar2.db");
         Models.rest_id restid = new Models.rest_id();
         restid.resta_id = resId;
         restid.resta_table_id = resTableId;
-        store.CreaterestId(restid);
+        dataService.CreaterestId(restid);
     }
 
     public void getMyOrderList()
     {
         Debug.Log("<<<<getting my cart details>>>>");
-        LocalDataService orders = new LocalDataService("goar2.db");
-        var myorders = orders.Getorders();
+        LocalDataService dataService = new LocalDataService("goar2.db");
+        var myorders = dataService.Getorders();
         Debug.Log("<<<<got my details>>>>");
         content.transform.Clear();
         foreach (Models.myOrder item in myorders)
@@ -953,18 +952,18 @@ public class serverResponse : MonoBehaviour
             itemprice.GetComponent<Text>().text = item.price.ToString();
             Transform itemquantity = list.transform.GetChild(2).GetChild(2);
             itemquantity.GetComponent<Text>().text = item.quantity.ToString();
-            var ids = item.f_id;
+            var foodId = item.f_id;
             var name = item.name;
-            var pri = item.price.ToString();
+            var price = item.price.ToString();
             Text total = itemquantity.GetComponent<Text>();
             Transform incr = list.transform.GetChild(2).GetChild(0);
             Button increment = incr.GetComponent<Button>();
-            increment.onClick.AddListener(() => increment1(total, ids, name, pri));
+            increment.onClick.AddListener(() => incrementOrderItem(total, foodId, name, price));
             Transform decr = list.transform.GetChild(2).GetChild(1);
             Debug.Log(decr);
 
             Button decrement = decr.GetComponent<Button>();
-            decrement.onClick.AddListener(() => decrement1(total, ids, name, pri));
+            decrement.onClick.AddListener(() => decrementOrderItem(total, foodId, name, price));
         }
     }
     public void PlaceOrder(string url)
@@ -973,9 +972,9 @@ public class serverResponse : MonoBehaviour
         Debug.Log("ohh my god");
 
         //fetch order details from local DB 
-        LocalDataService order = new LocalDataService("goar2.db");
-        Models.rest_id myId = order.GetordersId();
-        var myorders = order.Getorders();
+        LocalDataService dataService = new LocalDataService("goar2.db");
+        Models.rest_id myId = dataService.GetordersId();
+        var myorders = dataService.Getorders();
         po_prod.Clear();
 
         foreach (var item in myorders)
@@ -1011,10 +1010,10 @@ public class serverResponse : MonoBehaviour
             if (placedorder.status == "true")
             {
                 //success
-                Models.myOrder orders = order.Delete();
+                dataService.Delete();
                 Debug.Log("getting confirm status");
 
-                string tableId = order.getTable().uuid;
+                string tableId = dataService.getTable().uuid;
                 RestClient.Get<Models.orderResponse>(Host_url + "api/v1/order/" + tableId).Then(response1 =>
                 {
                     Debug.Log(response1.ToString());
@@ -1069,7 +1068,7 @@ public class serverResponse : MonoBehaviour
         }
     }
 
-    public void cancel(string PId, Text tet1, string restaId, string resOrderId, string reTableId)
+    public void cancel(string PId, Text buttonText, string restaId, string resOrderId, string reTableId)
     {
         RestClient.DefaultRequestHeaders["Content-Type"] = "application/json";
         Debug.Log(restaId + "-" + reTableId + "-" + resOrderId + "--" + PId);
@@ -1087,7 +1086,7 @@ public class serverResponse : MonoBehaviour
             cancelres = cancelresponse;
             if (cancelres.status == "true")
             {
-                tet1.text = "Cancelled";
+                buttonText.text = "Cancelled";
                 string tableId = _temp.result.table.hid;
                 RestClient.Get<Models.orderResponse>(Host_url + "api/v1/order/" + tableId).Then(response1 =>
                 {
@@ -1106,10 +1105,10 @@ public class serverResponse : MonoBehaviour
     {
         for (int i = 0; i < hotres.result.categories.Count; i++)
         {
-            Models.categories categor =  hotres.result.categories[i];
-            for (int j = 0; j < categor.products.Count; j++)
+            Models.categories category =  hotres.result.categories[i];
+            for (int j = 0; j < category.products.Count; j++)
             {
-                Product product = categor.products[j];
+                Product product = category.products[j];
                 for (int k = 0; k < product.images.Count; k++)
                 {
                     string uuid = product.images[k].uuid;
@@ -1123,28 +1122,28 @@ public class serverResponse : MonoBehaviour
         }
     }
 
-    public IEnumerator downloadAssetImage(string url1, string fp5)
+    public IEnumerator downloadAssetImage(string url, string uuid)
     {
-        string _path = Application.persistentDataPath + "/ImageData/" + fp5;
-        if (!IsInsideFolder(Application.persistentDataPath + "/ImageData/", _path))
+        string path = Application.persistentDataPath + "/ImageData/" + uuid;
+        if (!IsInsideFolder(Application.persistentDataPath + "/ImageData/", path))
         {
-            Debug.Log("Invalid image id: " + fp5);
+            Debug.Log("Invalid image id: " + uuid);
             yield break;
         }
-        if (File.Exists(_path))
+        if (File.Exists(path))
         {
             CacheTextures t = new CacheTextures();
-            byte[] byteArray = File.ReadAllBytes(_path);
+            byte[] byteArray = File.ReadAllBytes(path);
             Debug.Log(byteArray);
-            Texture2D texture1 = new Texture2D(8, 8);
-            bool tex = texture1.LoadImage(byteArray);
-            yield return tex;
-            t.name = url1;
-            t.tex = texture1;
+            Texture2D texture = new Texture2D(8, 8);
+            bool isLoaded = texture.LoadImage(byteArray);
+            yield return isLoaded;
+            t.name = url;
+            t.tex = texture;
             fc.cacheTex.Add(t);
             yield break;
         }
-        UnityWebRequest www = UnityWebRequestTexture.GetTexture(url1);
+        UnityWebRequest www = UnityWebRequestTexture.GetTexture(url);
         www.SetRequestHeader("Authorization", PlayerPrefs.GetString("token"));
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
@@ -1154,7 +1153,7 @@ public class serverResponse : MonoBehaviour
         else
         {
             Texture2D texture = ((DownloadHandlerTexture)www.downloadHandler).texture;
-            save2(texture, _path, url1);
+            saveImage(texture, path, url);
         }
         www.Dispose();
 
@@ -1166,7 +1165,7 @@ public class serverResponse : MonoBehaviour
         return Path.GetFullPath(path).StartsWith(root, StringComparison.Ordinal);
     }
 
-    public void save2(Texture2D data1, string path,string url)
+    public void saveImage(Texture2D texture, string path,string url)
     {
         if (!Directory.Exists(Path.GetDirectoryName(path)))
         {
@@ -1176,17 +1175,17 @@ public class serverResponse : MonoBehaviour
         try
         {
 
-            byte[] bytes = ImageConversion.EncodeToPNG(data1);
+            byte[] bytes = ImageConversion.EncodeToPNG(texture);
             CacheTextures t = new CacheTextures();
             t.name = url;
-            t.tex = data1;
+            t.tex = texture;
             fc.cacheTex.Add(t);
             File.WriteAllBytes(path, bytes);
 
         }
-        catch (Exception ee)
+        catch (Exception e)
         {
-            Debug.LogWarning("Error: " + ee.Message);
+            Debug.LogWarning("Error: " + e.Message);
         }
     }
 

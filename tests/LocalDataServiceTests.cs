@@ -18,9 +18,9 @@ public class LocalDataServiceTests
         Assert.Equal(1, cart.getOrder("p1").quantity);
         cart.CreateOrder(Paneer());
         Assert.Equal(2, new LocalDataService("goar2.db").getOrder("p1").quantity);
-        cart.CreateOrder1(Paneer());
+        cart.ReduceOrder(Paneer());
         Assert.Equal(1, cart.getOrder("p1").quantity);
-        cart.CreateOrder1(Paneer());
+        cart.ReduceOrder(Paneer());
         Assert.Null(cart.getOrder("p1"));
         Assert.Empty(cart.Getorders());
     }

@@ -128,7 +128,7 @@ public class FoodController : MonoBehaviour
     public void loadModel(string url, string type, ItemList item = null)
     {
         Debug.Log(url);
-        StartCoroutine(loadModel2(url,type, item));
+        StartCoroutine(downloadModel(url,type, item));
     }
 
     IEnumerator WaitForReq(string url)
@@ -302,7 +302,7 @@ public class FoodController : MonoBehaviour
         }
     }
 
-    IEnumerator loadModel2(string url, string type, ItemList item)
+    IEnumerator downloadModel(string url, string type, ItemList item)
     {
         Debug.Log("Downloading Model..............");
 
@@ -352,29 +352,29 @@ public class FoodController : MonoBehaviour
             else
             {
                 // Get downloaded asset bundle
-                AssetBundle b = DownloadHandlerAssetBundle.GetContent(uwr);
+                AssetBundle bundle = DownloadHandlerAssetBundle.GetContent(uwr);
                 
-                if (b == null)
+                if (bundle == null)
                 {
                     Debug.Log("no asset bundle at " + url);
                 }
                 else if (type != "download")
                 {
-                    Debug.Log(b.name);
-                    GameObject load = (GameObject) b.LoadAsset(b.name);
+                    Debug.Log(bundle.name);
+                    GameObject prefab = (GameObject) bundle.LoadAsset(bundle.name);
 
                     model.transform.Clear();
-                    load = Instantiate(load);
+                    prefab = Instantiate(prefab);
 
-                    load.transform.parent = model.transform;
-                    load.transform.localScale=new Vector3(.1f,.1f,.1f);
+                    prefab.transform.parent = model.transform;
+                    prefab.transform.localScale=new Vector3(.1f,.1f,.1f);
                 }
                 else
                 {
                     item.download_status = "completed";
                 }
 
-                if (b != null) b.Unload(false);
+                if (bundle != null) bundle.Unload(false);
                 res.MainParent.OffOn();
             }
         }
