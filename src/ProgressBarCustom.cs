@@ -12,10 +12,15 @@ public class ProgressBarCustom : MonoBehaviour
     public GameObject miniMenu;
 
     [Header("OBJECTS")]
-    public Transform loadingBar;    public Transform textPercent;    [Header("VARIABLES (IN-GAME)")]    public bool isOn;
+    public Transform loadingBar;
+    public Transform textPercent;
+
+    [Header("VARIABLES (IN-GAME)")]
+    public bool isOn;
     public bool restart;
 
-    [SerializeField][Range(0, 100)]    float currentPercent;
+    [SerializeField][Range(0, 100)]
+    float currentPercent;
 
     [Range(0, 100)]
     public int speed;
