@@ -104,7 +104,7 @@ public class PanelController : MonoBehaviour
 
                     Debug.Log("heyyyyooo");
                     Debug.Log(Buttons[i]);
-                    Buttons[i].gameObject.SetActive(true);
+                    Buttons[i].SetActive(true);
                  }
 
 

@@ -448,8 +448,7 @@ public class FoodController : MonoBehaviour
         percent.text = string.Empty + percentage;
     }
 
-    public IEnumerator
-        loadImagefromPath(string url, string path, GameObject face)
+    public IEnumerator loadImagefromPath(string url, string path, GameObject face)
     {
         Debug.Log(face.name);
         Debug.Log(path);

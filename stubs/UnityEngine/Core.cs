@@ -141,7 +141,6 @@ namespace UnityEngine
             if (inScene) Engine.roots.Add(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
 
         public bool activeInHierarchy => active && !destroyed &&
